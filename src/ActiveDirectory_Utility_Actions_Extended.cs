@@ -1,4 +1,6 @@
 using Opalis.QuickIntegrationKit;
+using System;
+using System.Linq;
 using System.DirectoryServices;
 
 namespace Active_Directory
@@ -139,6 +141,43 @@ namespace Active_Directory
             {
                 return objectDn;
             }
+        }
+    }
+
+    [OpalisObject("Get Group Members")]
+    public class GetGroupMembers : IOpalisObject
+    {
+        public void Execute(IOpalisRequest request, IOpalisResponse response)
+        {
+            DirectoryEntry entry = new DirectoryEntry(request.Inputs["Group Path"]);
+            string groupName = entry.Properties["cn"][0].ToString();
+            response.PublishRange(entry.Properties["member"].Cast<object>().Select(member => new group(groupName, member.ToString())));
+        }
+    }
+
+    [OpalisObject("Get AD Object Data")]
+    public class GetADObjectData : IOpalisObject
+    {
+        public void Execute(IOpalisRequest request, IOpalisResponse response)
+        {
+            string path = request.Inputs["Object Path"];
+            string dn = path.Substring(path.LastIndexOf('/') + 1);
+            string[] rdns = dn.Split(',').Select(rdn => rdn.Trim()).ToArray();
+            object guid = new DirectoryEntry(path).Properties["objectGUID"].Value;
+            response.PublishRange(new[] { new ADObjectData(dn, dn.Substring(dn.IndexOf(',') + 1),
+                guid is byte[] ? new Guid((byte[])guid).ToString() : Convert.ToString(guid),
+                rdns[0].Substring(rdns[0].IndexOf('=') + 1),
+                string.Join(".", rdns.Where(rdn => rdn.StartsWith("DC=", StringComparison.OrdinalIgnoreCase)).Select(rdn => rdn.Substring(3)))) });
+        }
+    }
+
+    [OpalisObject("Get OU Child Objects")]
+    public class GetOUChildObjects : IOpalisObject
+    {
+        public void Execute(IOpalisRequest request, IOpalisResponse response)
+        {
+            DirectoryEntry entry = new DirectoryEntry(request.Inputs["OU Path"]);
+            response.PublishRange(entry.Children.Cast<DirectoryEntry>().Select(child => new OUChildObject(child.Path.Substring(child.Path.LastIndexOf('/') + 1))));
         }
     }
 }
