@@ -59,13 +59,13 @@ namespace Active_Directory
         /// Arguments are stored in the order given, with no checks; a null argument is kept as
         /// null, overriding the empty-string default.
         /// </summary>
-        internal ADObjectData(string distinguishedName, string ou, string ObjectGUID, string Name, string Domain)
+        internal ADObjectData(string distinguishedName, string ou, string objectGUID, string name, string domain)
         {
             this.distinguishedName = distinguishedName;
             this.ou = ou;
-            this.objectGUID = ObjectGUID;
-            this.name = Name;
-            this.domain = Domain;
+            this.objectGUID = objectGUID;
+            this.name = name;
+            this.domain = domain;
         }
 
         [OpalisFilterAttribute()]
